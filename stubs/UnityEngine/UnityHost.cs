@@ -103,20 +103,20 @@ namespace UnityEngine
 			time += Time.deltaTime;
 
 			StartAll();
-			var live = Live().ToList();
+			var live = Object.FindObjectsOfType<MonoBehaviour>();
 			foreach (var message in new[] { "FixedUpdate", "Update" })
-				foreach (var b in live.Where(b => b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
+				foreach (var b in live.Where(b => b.started && b.enabled && b.gameObject.activeInHierarchy))
 					Send(b, message);
 			keys.Clear();
 
 			foreach (var call in invocations.Where(i => time >= i.at).ToList())
 			{
 				invocations.Remove(call);
-				if (!call.owner.destroyed) Send(call.owner, call.method);
+				Send(call.owner, call.method);
 			}
 			foreach (var routine in routines.ToList())
 			{
-				if (routine.owner.destroyed || !routine.owner.gameObject.activeInHierarchy) routines.Remove(routine);
+				if (!routine.owner.gameObject.activeInHierarchy) routines.Remove(routine);
 				else if (routine.frame < frame && Ready(routine)) Step(routine);
 			}
 
@@ -130,6 +130,7 @@ namespace UnityEngine
 				}
 			}
 			doomed.Clear();
+			// What a destroyed behaviour started stops with it.
 			routines.RemoveAll(r => r.owner.destroyed);
 			invocations.RemoveAll(i => i.owner.destroyed);
 
@@ -141,17 +142,13 @@ namespace UnityEngine
 			}
 		}
 
-		static IEnumerable<MonoBehaviour> Live()
-		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
-		}
-
 		/// <summary>Start once for each enabled behaviour on an active object, before its first Update.</summary>
 		static void StartAll()
 		{
-			foreach (var b in Live().Where(b => !b.started && b.enabled).ToList())
+			foreach (var b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started && b.enabled))
 			{
-				if (b.destroyed || !b.gameObject.activeInHierarchy) continue;
+				// A Start before this one may have deactivated its object.
+				if (!b.gameObject.activeInHierarchy) continue;
 				b.started = true;
 				Send(b, "Start");
 			}
