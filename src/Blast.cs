@@ -20,6 +20,9 @@ public class Blast : MonoBehaviour {
 
     public void GetDamage(float damageAmt, GameObject hit)
     {
+        // Destroy takes effect at the end of the frame: a later hit in that frame must not blast
+        // or count again.
+        if (health <= 0) return;
 
         health -= damageAmt;
         

@@ -19,6 +19,8 @@ public class Blast2 : MonoBehaviour {
 
     public void GetDamage(float damageAmt, GameObject hit)
     {
+        // A blasted gangster stays until Wait ends: later hits must not blast or count it again.
+        if (health <= 0) return;
 
         health -= damageAmt;
 
@@ -30,23 +32,22 @@ public class Blast2 : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike Blast, only the hit object itself is destroyed, not its root, and every kill is
-    /// counted.
+    /// Unlike Blast, only the hit object itself is destroyed, projectileLifeSpan seconds later,
+    /// not its root, and every kill is counted.
     /// </summary>
     public void blast(GameObject vehicleDestory)
     {
-        StartCoroutine(Wait(projectileLifeSpan));
+        StartCoroutine(Wait(projectileLifeSpan, vehicleDestory));
         Instantiate(explosion, gameObject.transform.position, gameObject.transform.rotation);
-
-        Destroy(gameObject);
-        Destroy(vehicleDestory.transform.gameObject);
 
     }
 
-    IEnumerator Wait(float Delay)
+    IEnumerator Wait(float Delay, GameObject vehicleDestory)
     {
 
         yield return new WaitForSeconds(Delay);
 
+        Destroy(gameObject);
+        Destroy(vehicleDestory.transform.gameObject);
     }
 }

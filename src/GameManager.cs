@@ -260,9 +260,8 @@ public class GameManager : MonoBehaviour {
 				levelObjectives[0].SetActive (true);
 			}
 		}
-		// Reported number is one above the selected level, e.g. selected level 4 is sent as "Level
-		// 5Started"; the string has no space before "Started".
-		GALevel = LevelSelectionManager.instance.selectedLevelNumber+1;
+		// The string has no space before "Started".
+		GALevel = LevelSelectionManager.instance.selectedLevelNumber;
 		GameAnalytics.NewProgressionEvent (GAProgressionStatus.Start, "Level "+GALevel+"Started");
 	}
 

@@ -172,7 +172,7 @@ public class JobTests : Played
 		Assert.True(Shown("CityLevel4") && Shown("CityInstruction4") && Shown("Objective1"));
 		Assert.False(Shown("CityLevel3") || Shown("CityInstruction3") || Shown("Objective2"));
 		Assert.Equal("Robot1Skin", Get<Renderer>("RobotBody").materials[0].mainTexture.name);
-		Assert.Contains("GameAnalytics Start: Level 5Started", Printed);
+		Assert.Contains("GameAnalytics Start: Level 4Started", Printed);
 	}
 
 	[Fact]
@@ -189,7 +189,7 @@ public class JobTests : Played
 		Assert.Equal(1, PlayerPrefs.GetInt("lv4"));
 		Assert.Equal(4050, PlayerPrefs.GetInt("CashReward"));
 		Assert.Equal("YOU HAVE EARNED 4000 $", Get<Text>("CashRewardText").text);
-		Assert.Contains("GameAnalytics Start: Level 5 Completed", Printed);
+		Assert.Contains("GameAnalytics Start: Level 4 Completed", Printed);
 		Assert.Contains("ConsoliAds interstitial, slot 3", Printed);
 	}
 
@@ -201,7 +201,7 @@ public class JobTests : Played
 		Assert.True(Shown("LoseScreen"));
 		Assert.False(Get<AudioSource>("LoseSound").mute);
 		Assert.True(Get<AudioSource>("GamePlay_Bg").mute);
-		Assert.Contains("GameAnalytics Start: Level 8 Failed", Printed);
+		Assert.Contains("GameAnalytics Start: Level 7 Failed", Printed);
 		Assert.Contains("ConsoliAds interstitial, slot 4", Printed);
 		Assert.Equal(0, PlayerPrefs.GetInt("lv7"));
 	}
@@ -261,7 +261,7 @@ public class JobTests : Played
 		Assert.Contains("The player left the vehicle", Printed);
 		Assert.False(Shown("Reach"));
 		Assert.True(Shown("WinScreen"));
-		Assert.Equal(2, Regex.Matches(Printed, "Level 14 Completed").Count);
+		Assert.Equal(2, Regex.Matches(Printed, "Level 13 Completed").Count);
 	}
 
 	[Fact]
