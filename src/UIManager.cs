@@ -51,8 +51,7 @@ public class UIManager : MonoBehaviour {
 	public void OnPause()
 	{
 		myAudio.PlayOneShot(clickSound);
-		AudioSource[] allAudio = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
-		foreach (AudioSource a in allAudio)
+		foreach (AudioSource a in GameObject.FindObjectsOfType<AudioSource>())
 		{
 			a.mute = true;
 		}
@@ -82,8 +81,7 @@ public class UIManager : MonoBehaviour {
 	public void OnResume()
 	{
 		// Every source is unmuted on resume, including the gameplay background left on by OnPause.
-		AudioSource[] allAudio = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
-		foreach (AudioSource a in allAudio)
+		foreach (AudioSource a in GameObject.FindObjectsOfType<AudioSource>())
 		{
 			a.mute = false;
 		}
@@ -233,8 +231,7 @@ public class UIManager : MonoBehaviour {
 		{
 
 			// Every audio source is muted, then only the result sound is turned back on.
-			AudioSource[] allAudio = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
-			foreach (AudioSource a in allAudio)
+			foreach (AudioSource a in GameObject.FindObjectsOfType<AudioSource>())
 			{
 				a.mute = true;
 			}
@@ -245,8 +242,7 @@ public class UIManager : MonoBehaviour {
 			// The saved total gains both the in-level cash and the level's reward, but the text
 			// shows only the reward; for example 40 collected and 100 reward adds 140 and shows
 			// 100.
-			int temp = inGameCashCount + GameManager.instance.levelStatsRef.cashReward;
-			PlayerPrefs.SetInt("CashReward", (PlayerPrefs.GetInt("CashReward") + temp));
+			PlayerPrefs.SetInt("CashReward", PlayerPrefs.GetInt("CashReward") + inGameCashCount + GameManager.instance.levelStatsRef.cashReward);
 			cashRewardTxt.text = "YOU HAVE EARNED " + GameManager.instance.levelStatsRef.cashReward.ToString() + " $";
 			GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start,"Level "+GameManager.instance.GALevel+" Completed");
 
@@ -261,8 +257,7 @@ public class UIManager : MonoBehaviour {
         }
 		else 
 		{
-			AudioSource[] allAudio = GameObject.FindObjectsOfType<AudioSource>() as AudioSource[];
-			foreach (AudioSource a in allAudio)
+			foreach (AudioSource a in GameObject.FindObjectsOfType<AudioSource>())
 			{
 				a.mute = true;
 			}
