@@ -32,9 +32,7 @@ public class AutoTyper : MonoBehaviour
     {
         yield return new WaitForSeconds(0.04f);
 
-        string _letters = instruction;
-
-        foreach (char _letterStored in _letters)
+        foreach (char _letterStored in instruction)
         {
             // textBox must carry an AudioSource; it plays once per character.
             textBox.GetComponent<AudioSource>().Play();

@@ -48,6 +48,6 @@ public class Blast2 : MonoBehaviour {
         yield return new WaitForSeconds(Delay);
 
         Destroy(gameObject);
-        Destroy(vehicleDestory.transform.gameObject);
+        Destroy(vehicleDestory);
     }
 }
