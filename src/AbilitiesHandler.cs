@@ -67,13 +67,13 @@ public class AbilitiesHandler : MonoBehaviour {
     }
     //Rope Line,
     //Delay 
-    IEnumerator firelaserDelay(Transform pos, Transform pos1)
+    IEnumerator showRopeDelay(Transform pos, Transform pos1)
     {
         yield return new WaitForSeconds(0.2f);
-        HideRope(pos, pos1);
+        ShowRope(pos, pos1);
     }
 
-    void HideRope(Transform obj, Transform obj1)
+    void ShowRope(Transform obj, Transform obj1)
     {
         lineOne.enabled = true;
         lineOne.SetPosition(0, obj.position);

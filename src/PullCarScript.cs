@@ -30,7 +30,7 @@ public class PullCarScript : MonoBehaviour {
 				// Expects an AIVehicle on the root of the hit collider's parent; a collider
 				// without a parent will fail here.
 				hit.collider.gameObject.transform.parent.root.GetComponent<AIVehicle> ().move = true;
-				StartCoroutine (firelaserDelay (pullOrigin, hit));
+				StartCoroutine (showRopeDelay (pullOrigin, hit));
 			}
 		}
 		
@@ -40,11 +40,11 @@ public class PullCarScript : MonoBehaviour {
 	/// After 0.2 seconds the rope is drawn, then hidden 0.2 seconds later, so it is seen for about
 	/// 0.2 seconds.
 	/// </summary>
-	IEnumerator firelaserDelay(Transform pos, RaycastHit hit){
+	IEnumerator showRopeDelay(Transform pos, RaycastHit hit){
 		yield return new WaitForSeconds (0.2f);
-		HideRope (pos, hit);
+		ShowRope (pos, hit);
     }
-    void FireLasers(Transform obj, RaycastHit hitOne){
+    void DrawRope(Transform obj, RaycastHit hitOne){
 		
 		lineOne.enabled = true;
 		lineOne.SetPosition (0, obj.position);
@@ -52,7 +52,7 @@ public class PullCarScript : MonoBehaviour {
 		
 	}
 
-	void HideRope(Transform obj, RaycastHit hitOne){
+	void ShowRope(Transform obj, RaycastHit hitOne){
 
 		lineOne.enabled = true;
 		lineOne.SetPosition (0, obj.position);
